@@ -51,13 +51,17 @@ namespace DORRORIX.Tests
         [Fact]
         public async Task SentStatusLeavesTheQueueAndSetsTheBalance()
         {
-            JArray queued = (JArray)JObject.Parse(fclass.getData("15550100"))["data"];
-            Assert.Equal(new[] { "101", "102" }, queued.Select(m => (string)m["sms_id"]));
-            Assert.Equal(new[] { "201" }, ((JArray)JObject.Parse(fclass.getData("15550200"))["data"]).Select(m => (string)m["sms_id"]));
+            Assert.Equal(new[] { "101", "102" }, QueuedIds("15550100"));
+            Assert.Equal(new[] { "201" }, QueuedIds("15550200"));
 
             await fclass.SendStatus("success", "102", "15550100");
             Assert.Equal(99, Program.MsgBal);
-            Assert.Equal(new[] { "101" }, ((JArray)JObject.Parse(fclass.getData("15550100"))["data"]).Select(m => (string)m["sms_id"]));
+            Assert.Equal(new[] { "101" }, QueuedIds("15550100"));
+        }
+
+        private static string[] QueuedIds(string sender)
+        {
+            return ((JArray)JObject.Parse(fclass.getData(sender))["data"]).Select(m => (string)m["sms_id"]).ToArray();
         }
 
         [Fact]
