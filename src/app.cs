@@ -89,6 +89,7 @@ namespace DORRORIX
             RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\WA_SENDER\WA_SENDERConfig", true);
             key.SetValue("WA_Token", EncryptString(token));
             key.SetValue("WA_HKey", EncryptString(hkey));
+            key.Close();
             return hkey;
         }
         public static void GetKey(out string WA_Token, out string WA_HKey)
@@ -98,6 +99,7 @@ namespace DORRORIX
             {
                 WA_Token = EncryptString((string)key.GetValue("WA_Token"));
                 WA_HKey = EncryptString((string)key.GetValue("WA_HKey"));
+                key.Close();
             }
             else
             {
@@ -112,6 +114,7 @@ namespace DORRORIX
             {
                 key.SetValue("WA_Token", EncryptString(WA_Token));
                 key.SetValue("WA_HKey", EncryptString(Program.WA_HKey));
+                key.Close();
             }
         }
         public static void GetSetting()
@@ -126,8 +129,7 @@ namespace DORRORIX
             {
                 webReq.ContentType = "application/json";
                 webReq.Method = "POST";
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3
-               | SecurityProtocolType.Tls
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls
                | SecurityProtocolType.Tls11
                | SecurityProtocolType.Tls12;
                 using (var sw = new StreamWriter(webReq.GetRequestStream()))
@@ -162,8 +164,7 @@ namespace DORRORIX
             {
                 webReq.ContentType = "application/json";
                 webReq.Method = "POST";
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3
-               | SecurityProtocolType.Tls
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls
                | SecurityProtocolType.Tls11
                | SecurityProtocolType.Tls12;
                 using (var sw = new StreamWriter(webReq.GetRequestStream()))
@@ -200,8 +201,7 @@ namespace DORRORIX
             {
                 webReq.ContentType = "application/json";
                 webReq.Method = "POST";
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3
-               | SecurityProtocolType.Tls
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls
                | SecurityProtocolType.Tls11
                | SecurityProtocolType.Tls12;
                 using (var sw = new StreamWriter(webReq.GetRequestStream()))
@@ -252,8 +252,7 @@ namespace DORRORIX
                 {
                     webReq.ContentType = "application/json";
                     webReq.Method = "POST";
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3
-                   | SecurityProtocolType.Tls
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls
                    | SecurityProtocolType.Tls11
                    | SecurityProtocolType.Tls12;
                     using (var sw = new StreamWriter(webReq.GetRequestStream()))
@@ -271,9 +270,9 @@ namespace DORRORIX
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string msg = ex.Message;
+                    throw;
                 }
                 finally
                 {
@@ -307,8 +306,8 @@ namespace DORRORIX
                 {
                     Directory.CreateDirectory(newtxt);
                 }
-                WebClient webClient = new WebClient();
-                webClient.DownloadFile(APIbaseUrl + "UploadFile/" + FileLoc, newtxt + "/" + newfileloc);
+                using (WebClient webClient = new WebClient())
+                    webClient.DownloadFile(APIbaseUrl + "UploadFile/" + FileLoc, newtxt + "/" + newfileloc);
                 return newtxt + "/" + newfileloc;
             }
             catch(Exception ex)

@@ -46,6 +46,8 @@ namespace DORRORIX.Tests
                 Assert.Equal("The token was not accepted.", message.Text);
                 Assert.Equal(Color.Red, message.ForeColor);
             }
+            // The call has left the process without the broken SSL 3.0 protocol.
+            Assert.False(ServicePointManager.SecurityProtocol.HasFlag(SecurityProtocolType.Ssl3));
         }
 
         [Fact]
