@@ -193,8 +193,6 @@ namespace DORRORIX
         }
         public static string getClientDetails()
         {
-            string WA_Token = Program.WA_Token;
-            string WA_HKey = Program.WA_HKey;
             string ret = "";
             var webReq = (HttpWebRequest)WebRequest.Create(APIbaseUrl + "API/RegisterMachine");
             try
@@ -206,7 +204,7 @@ namespace DORRORIX
                | SecurityProtocolType.Tls12;
                 using (var sw = new StreamWriter(webReq.GetRequestStream()))
                 {
-                    string json = JsonConvert.SerializeObject(new { token = WA_Token, device_id = WA_HKey });
+                    string json = JsonConvert.SerializeObject(new { token = Program.WA_Token, device_id = Program.WA_HKey });
                     sw.Write(json);
                     sw.Close();
                 }
