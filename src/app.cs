@@ -282,31 +282,31 @@ namespace DORRORIX
         {
             try
             {
-                string newfileloc = "";
-                string newtxt = System.AppDomain.CurrentDomain.BaseDirectory + @"/" + SenderId;
+                string fileName = "";
+                string senderFolder = System.AppDomain.CurrentDomain.BaseDirectory + @"/" + SenderId;
                 var words = Regex.Split(FileLoc, @"_ELVARO_");
                 if (words.Length == 2)
                 {
-                    newfileloc = words[1];
+                    fileName = words[1];
                 }
                 else
                 {
-                    newfileloc = FileLoc;
+                    fileName = FileLoc;
                 }
                 string baseDir = Path.GetFullPath(System.AppDomain.CurrentDomain.BaseDirectory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-                string folderFull = Path.GetFullPath(newtxt).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-                string targetFull = Path.GetFullPath(newtxt + "/" + newfileloc);
+                string folderFull = Path.GetFullPath(senderFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                string targetFull = Path.GetFullPath(senderFolder + "/" + fileName);
                 if (!IsWithin(folderFull, baseDir, true) || !IsWithin(targetFull, folderFull, false))
                 {
                     throw new UnauthorizedAccessException("Invalid file location: " + FileLoc);
                 }
-                if (!Directory.Exists(newtxt))
+                if (!Directory.Exists(senderFolder))
                 {
-                    Directory.CreateDirectory(newtxt);
+                    Directory.CreateDirectory(senderFolder);
                 }
                 using (WebClient webClient = new WebClient())
-                    webClient.DownloadFile(APIbaseUrl + "UploadFile/" + FileLoc, newtxt + "/" + newfileloc);
-                return newtxt + "/" + newfileloc;
+                    webClient.DownloadFile(APIbaseUrl + "UploadFile/" + FileLoc, senderFolder + "/" + fileName);
+                return senderFolder + "/" + fileName;
             }
             catch(Exception ex)
             {
